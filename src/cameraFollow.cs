@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class cameraFollow : MonoBehaviour
+{
+	public Transform followObject;
+	public float zPosition;
+
+	public virtual void Start ()
+	{
+		zPosition = transform.position.z;
+	}
+
+	public virtual void Update ()
+	{
+		// Scaling the whole position by 0.85 makes the camera trail toward the origin; for
+		// example, a target at x 10 puts the camera at x 8.5.
+		transform.position = followObject.position * 0.85f;
+		# pragma warning disable 219
+		float startThisZ = zPosition;
+		# pragma warning restore 219
+		Vector3 newPosition = transform.position;
+		System.Single newZ;
+		// The z value is then reset to the z recorded at Start, so the camera keeps its depth.
+		newPosition.z = newZ = zPosition;
+		Vector3 assignedPosition;
+		transform.position = assignedPosition = newPosition;
+	}
+
+	public virtual void Main ()
+	{
+	}
+}
