@@ -15,7 +15,7 @@ public class LevelEditorCamera : MonoBehaviour
 	private float ySpeed;
 	private float xSpeed;
 	private bool scanning = false;
-	private GameObject scannerObject;
+	public GameObject scannerObject;
 	private float previousX;
 	private float previousY;
 

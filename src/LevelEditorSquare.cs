@@ -25,7 +25,7 @@ public class LevelEditorSquare : MonoBehaviour
 
 	// This is the current block type this editor square will be changed to when clicked. This
 	// is pulled from the GUIObject via LevelEditorGUIHandler.currentBlock
-	private int currentBlockType;
+	public int currentBlockType;
 
 	// These are all ghost objects of block types.
 	public Transform playerBlockGhost;
