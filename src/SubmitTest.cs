@@ -25,20 +25,19 @@ public class SubmitTest : MonoBehaviour
 	public virtual void Start ()
 	{
 		kongregateHandler = GameObject.Find("PlayerPrefsHandler");
+		playerPrefsObject = GameObject.Find("PlayerPrefsHandler");
 		timeHandler = GameObject.Find("TotalTimeText");
 		isKongregate = RuntimeServices.UnboxBoolean(UnityRuntimeServices.GetProperty(kongregateHandler.GetComponent("PlayerPrefsHandler"), "isKongregate"));
 	}
 
 	public virtual void SubmitScore ()
 	{
-		// Seconds become whole milliseconds, so 12.3456 becomes 12345; the result is not sent
-		// anywhere.
+		// Seconds become whole milliseconds, so 12.3456 becomes 12345.
 		currentTotalTime = ((int) Mathf.Floor(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(timeHandler.GetComponent("totalGameTime"), "number"), 1000))));
 
 		// Send values to Kongregate
-		playerPrefsObject.SendMessage("Statistic", "EnemiesKilled");
-		// The statistic sent is EnemiesKilled with a value of 1, not the time computed above.
-		playerPrefsObject.SendMessage("SubmitStatistic", 1);
+		playerPrefsObject.SendMessage("Statistic", "TotalTimeTaken");
+		playerPrefsObject.SendMessage("SubmitStatistic", currentTotalTime);
 
 		// Output a thank you message
 		RuntimeServices.SetProperty(gameObject.GetComponent("TextMesh"), "text", "Thank you, Score Submitted!");

@@ -14,7 +14,7 @@ public class cameraLevelMenu : MonoBehaviour
 	public float xLocationSubmit;
 	public float currentTarget;
 	/// <summary>
-	/// The value is current minus target, so positive means the camera is to the right of its
+	/// The value is target minus current, so positive means the camera is to the left of its
 	/// target.
 	/// </summary>
 	public float distanceToTarget;
@@ -40,7 +40,7 @@ public class cameraLevelMenu : MonoBehaviour
 	{
 		// Calculate the distance between where we're at on the x axis of the 3D scene and where
 		// we want to be
-		distanceToTarget = transform.position.x - currentTarget;
+		distanceToTarget = currentTarget - transform.position.x;
 
 		// Translate the x position to where it needs to go by taking the distance to target and dividing it by
 		// a value representing how "smooth" we want it to be

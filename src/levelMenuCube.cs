@@ -41,6 +41,7 @@ public class levelMenuCube : MonoBehaviour
 		else
 		{
 			cubeSelectable = false;
+			renderer.material = lockedMaterial;
 		}
 	}
 
@@ -49,8 +50,8 @@ public class levelMenuCube : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
-		// Locked cubes are never given a material here, so they keep whatever material they start
-		// with.
+		// Locked cubes are never given a material here, so they keep the lockedMaterial that Start
+		// gave them.
 		if (cubeSelectable)
 		{
 			if (mouseOver)
