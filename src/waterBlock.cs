@@ -2,6 +2,20 @@
 public class waterBlock : UnityEngine.MonoBehaviour 
 {
 	public int waterHealth;
+
+	private waterSoundHandler soundHandler;
+
+	public virtual void Start ()
+	{
+		soundHandler = (waterSoundHandler)UnityEngine.GameObject.Find("WaterSoundHandler").GetComponent(typeof(waterSoundHandler));
+	}
+
+	// Each block adds its speed before the handler averages them in LateUpdate.
+	public virtual void Update ()
+	{
+		soundHandler.totalSpeeds += rigidbody.velocity.magnitude;
+		soundHandler.totalWaterBlocks++;
+	}
 	
 	public virtual void FixedUpdate () 
 	{
