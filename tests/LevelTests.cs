@@ -131,11 +131,12 @@ public class LevelTests : SceneTest
 		fragile.isKinematic = true;
 		Host.Touch(score.gameObject, fragile.gameObject, "OnControllerColliderHit");
 		var metal = new GameObject("Metal") { layer = 17 };
-		((CharacterController)score.GetComponent(typeof(CharacterController))).velocity = new Vector3(1, 0, 0);
+		var controller = (CharacterController)score.GetComponent(typeof(CharacterController));
+		controller.velocity = new Vector3(1, 0, 0);
 		Host.Touch(score.gameObject, metal, "OnControllerColliderHit");
 		Assert.False(score.audio.isPlaying);
 		Assert.Null(GameObject.Find("fallDust"));
-		((CharacterController)score.GetComponent(typeof(CharacterController))).velocity = new Vector3(2, 0, 0);
+		controller.velocity = new Vector3(2, 0, 0);
 		Host.Touch(score.gameObject, metal, "OnControllerColliderHit");
 		Host.Frame();
 		Assert.True(score.doorOpen);
