@@ -44,6 +44,8 @@ public class LevelEditorBuilder : MonoBehaviour
 		GameObject.Find("LevelEditorGUIHandler").SendMessage("SplitString");
 		var levelStringSplitObject = GameObject.Find("LevelEditorGUIHandler").GetComponent("LevelEditorGUIHandler");
 		levelArray = (string[])UnityScript.Lang.UnityRuntimeServices.GetProperty(levelStringSplitObject, "levelStringSplit");
+		// A shorter text is padded with nulls, which leave the rest of the grid as it is.
+		System.Array.Resize(ref levelArray, 1836);
 		// Resetting the counters makes each build start at column 0, row 0.
 		I = (int)0;
 		currentColumn = (int)0;
@@ -56,7 +58,7 @@ public class LevelEditorBuilder : MonoBehaviour
 		{
 			// 1836 is 51 columns (0–50) times 36 rows (0–35), and the whole grid is written in one
 			// frame. A scanned string has 1837 entries because of the trailing comma, and the last
-			// one is never read. A shorter array throws IndexOutOfRangeException.
+			// one is never read.
 			for (I = 0; I < 1836; I++)
 			{
 				// The ray starts at z = -5 and reaches 7.5 units forward. For example, column 3,

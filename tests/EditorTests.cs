@@ -97,6 +97,16 @@ public class EditorTests : SceneTest
 		Assert.Equal("playerBlockGhost", Block(squares[0, 0]));
 		Assert.Equal("levelExitGhost", Block(squares[4, 1]));
 		Assert.Equal(2, squares.Cast<LevelEditorSquare>().Count(s => Block(s) != null));
+
+		// A shorter text sets the squares it holds and leaves the rest as they are.
+		Host.Type("0,");
+		Host.Frame();
+		Host.Press("Build");
+		Host.Frame();
+		Host.Press("Yes");
+		Host.Frames(2);
+		Assert.Null(Block(squares[0, 0]));
+		Assert.Equal("levelExitGhost", Block(squares[4, 1]));
 	}
 
 	[Fact]
