@@ -46,6 +46,8 @@ public class LevelEditorBuilder : MonoBehaviour
 		levelArray = (string[])UnityScript.Lang.UnityRuntimeServices.GetProperty(levelStringSplitObject, "levelStringSplit");
 		// A shorter text is padded with nulls, which leave the rest of the grid as it is.
 		System.Array.Resize(ref levelArray, 1836);
+		// The camera keeps its place now, so the StopScan at the end of the build puts it back there.
+		Camera.main.SendMessage("StartScan");
 		// Resetting the counters makes each build start at column 0, row 0.
 		I = (int)0;
 		currentColumn = (int)0;
