@@ -17,6 +17,7 @@ public class playerMovementRigidbody : MonoBehaviour
 	public float currentJumpHoldTime;
 	public float horizontalGroundSpeed;
 	public float horizontalAirSpeed;
+	private bool jumping;
 
 	/// <summary>
 	/// This section handles horizontal movement on the ground and in the air
@@ -56,12 +57,13 @@ public class playerMovementRigidbody : MonoBehaviour
 	{
 		if (Input.GetAxis("Jump") != 0)
 		{
-			if (grounded)
+			if (grounded && !jumping)
 			{
-				// This repeats every frame while jump is held and grounded is still true, so more
-				// than one full jump force can be applied before the ground ray clears.
+				// Applied once until the ground ray clears, so holding jump on the ground adds no
+				// second full jump force.
 				rigidbody.AddForce(new Vector3(0, minJumpForce, 0));
 				currentJumpHoldTime = 0;
+				jumping = true;
 			}
 			if (!grounded && !(currentJumpHoldTime >= maxJumpHoldTime))
 			{
@@ -80,6 +82,7 @@ public class playerMovementRigidbody : MonoBehaviour
 		else
 		{
 			grounded = false;
+			jumping = false;
 		}
 	}
 

@@ -65,7 +65,12 @@ public class LevelTests : SceneTest
 		Assert.Equal(10, body.velocity.y, 3);
 		ground.transform.position = new Vector3(0, -9, 0);
 		Host.Frames(10, 0.1f);
-		// A second full force in the frame before the ray clears, then three held steps.
+		// No second full force in the frame before the ray clears, then three held steps.
+		Assert.Equal(11.5f, body.velocity.y, 3);
+
+		// Landing with jump still held jumps again.
+		ground.transform.position = new Vector3(0, -1, 0);
+		Host.Frames(2, 0.1f);
 		Assert.Equal(21.5f, body.velocity.y, 3);
 	}
 
