@@ -12,13 +12,10 @@ public class FireBlock : MonoBehaviour
 	public GameObject playerPrefsObject;
 	private int currentHealth;
 
-	public FireBlock()
-	{
-		currentHealth = totalHealth;
-	}
-
 	public void Start()
 	{
+		// Read at Start, once the Inspector value is in place.
+		currentHealth = totalHealth;
 		playerPrefsObject = GameObject.Find("PlayerPrefsHandler");
 	}
 

@@ -240,6 +240,7 @@ public class LevelTests : SceneTest
 		SoundHandler();
 		var fire = Add<FireBlock>("FireBlock");
 		fire.dieObject = Host.Prefab("Steam").transform;
+		fire.totalHealth = 4;
 		var water = Water(0);
 		water.waterHealth = 2;
 		water.gameObject.layer = 9;
@@ -247,7 +248,7 @@ public class LevelTests : SceneTest
 		Assert.True(water.rigidbody.velocity.magnitude > 0);
 
 		Host.Touch(fire.gameObject, water.gameObject, "OnCollisionEnter");
-		for (int i = 0; i < 8; i++) Host.Touch(fire.gameObject, water.gameObject, "OnCollisionStay");
+		for (int i = 0; i < 2; i++) Host.Touch(fire.gameObject, water.gameObject, "OnCollisionStay");
 		Host.Touch(water.gameObject, fire.gameObject, "OnCollisionEnter");
 		Host.Frame();
 		Assert.False(fire == null);
