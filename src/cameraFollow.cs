@@ -14,9 +14,9 @@ public class cameraFollow : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		// Scaling the whole position by 0.85 makes the camera trail toward the origin; for
-		// example, a target at x 10 puts the camera at x 8.5.
-		transform.position = followObject.position * 0.85f;
+		// Each frame the camera closes 0.85 of its distance to the target; for example, from x 0 a
+		// target at x 10 puts the camera at x 8.5.
+		transform.position = transform.position + (followObject.position - transform.position) * 0.85f;
 		# pragma warning disable 219
 		float startThisZ = zPosition;
 		# pragma warning restore 219

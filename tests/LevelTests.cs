@@ -410,10 +410,13 @@ public class LevelTests : SceneTest
 		Assert.Contains(metal.renderer.material, new[] { metal.material1, metal.material2, metal.material3 });
 		Assert.NotEqual(Quaternion.identity, spinner.transform.rotation);
 		Assert.Equal(new Color(0.196f, 0.803f, 0.196f, 1), text.renderer.material.color);
-		Assert.Equal(new Vector3(8.5f, 0, -2), time.transform.position);
+		Assert.Equal(camera.position + new Vector3(0, 0, 8), time.transform.position);
 		Assert.Equal(new Vector3(4, 5, 0), pinned.transform.position);
 		Assert.Equal(target.position, follower.transform.position);
-		Assert.Equal(new Vector3(8.5f, 0, -10), camera.position);
+		// From (1, 2) the camera closes 0.85 of the way to the target each frame.
+		Assert.Equal(9.7975f, camera.position.x, 3);
+		Assert.Equal(0.045f, camera.position.y, 3);
+		Assert.Equal(-10, camera.position.z);
 
 		sounds.rigidbody.velocity = new Vector3(2, 0, 0);
 		Host.Touch(sounds.gameObject, target.gameObject, "OnCollisionEnter");
