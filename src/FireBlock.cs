@@ -7,7 +7,7 @@ using UnityEngine;
 [System.Serializable]
 public class FireBlock : MonoBehaviour
 {
-	public int totalHealth = (int)10;
+	public int totalHealth = 10;
 	public Transform dieObject;
 	public GameObject playerPrefsObject;
 	private int currentHealth;
@@ -43,7 +43,7 @@ public class FireBlock : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		if (currentHealth <= (int)0)
+		if (currentHealth <= 0)
 		{
 			Instantiate(dieObject, transform.position, transform.rotation);
 			playerPrefsObject.SendMessage("Statistic", "FiresExtinguished");

@@ -49,9 +49,9 @@ public class LevelEditorBuilder : MonoBehaviour
 		// The camera keeps its place now, so the StopScan at the end of the build puts it back there.
 		Camera.main.SendMessage("StartScan");
 		// Resetting the counters makes each build start at column 0, row 0.
-		I = (int)0;
-		currentColumn = (int)0;
-		currentRow = (int)0;
+		I = 0;
+		currentColumn = 0;
+		currentRow = 0;
 	}
 
 	public void Update()
@@ -65,7 +65,7 @@ public class LevelEditorBuilder : MonoBehaviour
 			{
 				// The ray starts at z = -5 and reaches 7.5 units forward. For example, column 3,
 				// row 2 gives the point (3, -2, -5).
-				transform.position = new Vector3((float)currentColumn, (float)(0 - currentRow), -5);
+				transform.position = new Vector3(currentColumn, -currentRow, -5);
 				if (Physics.Raycast(transform.position, Vector3.forward, out hit, 7.5f))
 				{
 					// Only "0" to "14" set a type. Any other text leaves the square's current type
@@ -152,7 +152,7 @@ public class LevelEditorBuilder : MonoBehaviour
 					// Past column 50 the scan wraps to the next row, which gives 51 columns.
 					if (currentColumn > 50)
 					{
-						currentColumn = (int)0;
+						currentColumn = 0;
 						currentRow++;
 					}
 

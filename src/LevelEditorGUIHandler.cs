@@ -37,12 +37,12 @@ public class LevelEditorGUIHandler : MonoBehaviour
 		GUILayout.BeginHorizontal();
 		if (GUILayout.Button(playerBlockGUI))
 		{
-			currentBlock = (int)1;
+			currentBlock = 1;
 		}
 		
 		if (GUILayout.Button(normalBlockGUI))
 		{
-			currentBlock = (int)2;
+			currentBlock = 2;
 		}
 		
 		GUILayout.EndHorizontal();
@@ -50,12 +50,12 @@ public class LevelEditorGUIHandler : MonoBehaviour
 
 		if (GUILayout.Button(physicsBlockGUI))
 		{
-			currentBlock = (int)3;
+			currentBlock = 3;
 		}
 				
 		if (GUILayout.Button(fireBlockGUI))
 		{
-			currentBlock = (int)4;
+			currentBlock = 4;
 		}
 
 		GUILayout.EndHorizontal();
@@ -63,12 +63,12 @@ public class LevelEditorGUIHandler : MonoBehaviour
 		
 		if (GUILayout.Button(fallingBlockGUI))
 		{
-			currentBlock = (int)5;
+			currentBlock = 5;
 		}
 		
 		if (GUILayout.Button(enemyBlockGUI))
 		{
-			currentBlock = (int)6;
+			currentBlock = 6;
 		}
 				
 		GUILayout.EndHorizontal();
@@ -76,12 +76,12 @@ public class LevelEditorGUIHandler : MonoBehaviour
 		
 		if (GUILayout.Button(platformBlockGUI))
 		{
-			currentBlock = (int)7;
+			currentBlock = 7;
 		}
 		
 		if (GUILayout.Button(waterBlockGUI))
 		{
-			currentBlock = (int)8;
+			currentBlock = 8;
 		}
 						
 		GUILayout.EndHorizontal();
@@ -89,12 +89,12 @@ public class LevelEditorGUIHandler : MonoBehaviour
 		
 		if (GUILayout.Button(woodBlockGUI))
 		{
-			currentBlock = (int)9;
+			currentBlock = 9;
 		}
 		
 		if (GUILayout.Button(physicsBallBlockGUI))
 		{
-			currentBlock = (int)10;
+			currentBlock = 10;
 		}
 		
 		GUILayout.EndHorizontal();
@@ -102,12 +102,12 @@ public class LevelEditorGUIHandler : MonoBehaviour
 		
 		if (GUILayout.Button(physicsBallGUI))
 		{
-			currentBlock = (int)11;
+			currentBlock = 11;
 		}
 		
 		if (GUILayout.Button(doorBlockGUI))
 		{
-			currentBlock = (int)12;
+			currentBlock = 12;
 		}
 		
 		GUILayout.EndHorizontal();
@@ -115,18 +115,18 @@ public class LevelEditorGUIHandler : MonoBehaviour
 		
 		if (GUILayout.Button(doorBlockKeyGUI))
 		{
-			currentBlock = (int)13;
+			currentBlock = 13;
 		}
 		
 		if (GUILayout.Button(levelExitGUI))
 		{
-			currentBlock = (int)14;
+			currentBlock = 14;
 		}
 		
 		GUILayout.EndHorizontal();
 		if (GUILayout.Button(removeBlockGUI))
 		{
-			currentBlock = (int)0;
+			currentBlock = 0;
 		}
 
 		// The new scanner writes its result into levelString when it finishes. The camera follows

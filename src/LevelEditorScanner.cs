@@ -31,7 +31,7 @@ public class LevelEditorScanner : MonoBehaviour
 		// hits.
 		for (int i = 0; i < 51; i++)
 		{
-			transform.position = new Vector3((float)currentColumn, (float)(0 - currentRow), -5);
+			transform.position = new Vector3(currentColumn, -currentRow, -5);
 			if (finishedScanning != true)
 			{
 				if (Physics.Raycast(transform.position, Vector3.forward, out hit, 7.5f))
@@ -41,7 +41,7 @@ public class LevelEditorScanner : MonoBehaviour
 					currentColumn++;
 					if (currentColumn > 50)
 					{
-						currentColumn = (int)0;
+						currentColumn = 0;
 						currentRow++;
 					}
 
