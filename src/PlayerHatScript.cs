@@ -14,16 +14,14 @@ public class PlayerHatScript : MonoBehaviour
 	{
 		if (!(PlayerPrefs.GetFloat("TotalTimeTaken") >= 600.0f))
 		{
-			Transform hat;
-			hat = (Transform)Instantiate(hatFez, transform.position + new Vector3(0, 0.8f, 0), Quaternion.identity);
+			Transform hat = (Transform)Instantiate(hatFez, transform.position + new Vector3(0, 0.8f, 0), Quaternion.identity);
 			hat.transform.parent = transform;
 		}
 		else
 		{
 			if (PlayerPrefs.GetInt("GameCompleted") == 1)
 			{
-				Transform tophat;
-				tophat = (Transform)Instantiate(hatTopHat, transform.position + new Vector3(0, 0.56f, 0), Quaternion.identity);
+				Transform tophat = (Transform)Instantiate(hatTopHat, transform.position + new Vector3(0, 0.56f, 0), Quaternion.identity);
 				tophat.transform.parent = transform;
 			}
 		}

@@ -64,10 +64,9 @@ public class PlayerPrefsHandler : MonoBehaviour
 		isKongregate = true;
 
 		// Create a temp storage location for the user info received from Kong
-		object info;
 		// The user info is expected as "id|name|token"; fewer than three parts make one of the
 		// lookups below fail.
-		info = UnityRuntimeServices.Invoke(userInfoString, "Split", new object[] {char.Parse("|")}, typeof(MonoBehaviour));
+		object info = UnityRuntimeServices.Invoke(userInfoString, "Split", new object[] {char.Parse("|")}, typeof(MonoBehaviour));
 		userId = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] {RuntimeServices.GetSlice(info, string.Empty, new object[] {0})}, typeof(MonoBehaviour)));
 		object usernameValue = RuntimeServices.GetSlice(info, string.Empty, new object[] {1});
 		if (!(usernameValue is string))

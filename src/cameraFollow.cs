@@ -17,15 +17,10 @@ public class cameraFollow : MonoBehaviour
 		// Each frame the camera closes 0.85 of its distance to the target; for example, from x 0 a
 		// target at x 10 puts the camera at x 8.5.
 		transform.position = transform.position + (followObject.position - transform.position) * 0.85f;
-		# pragma warning disable 219
-		float startThisZ = zPosition;
-		# pragma warning restore 219
 		Vector3 newPosition = transform.position;
-		System.Single newZ;
 		// The z value is then reset to the z recorded at Start, so the camera keeps its depth.
-		newPosition.z = newZ = zPosition;
-		Vector3 assignedPosition;
-		transform.position = assignedPosition = newPosition;
+		newPosition.z = zPosition;
+		transform.position = newPosition;
 	}
 
 	public virtual void Main ()

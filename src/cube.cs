@@ -48,10 +48,9 @@ public class cube : MonoBehaviour
 	/// </summary>
 	public virtual void OnMouseOver ()
 	{
-		bool EndVal = true;
 		// cubeSelectable is never set in this class, so it must be turned on in the Inspector or
 		// the cube ignores hover and clicks.
-		if (cubeSelectable == EndVal)
+		if (cubeSelectable)
 		{
 			// Tell the cube that the mouse is hovering over it
 			mouseOver = true;

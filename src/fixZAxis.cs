@@ -9,15 +9,10 @@ public class fixZAxis : MonoBehaviour
 {
 	public virtual void Update ()
 	{
-		# pragma warning disable 219
-		float startThisZ = 0f;
-		# pragma warning restore 219
 		Vector3 newPosition = transform.position;
-		float newZ;
 		// Only position is pinned each frame; velocity along z is left as it is.
-		newPosition.z = newZ = 0f;
-		Vector3 assignedPosition;
-		transform.position = assignedPosition = newPosition;
+		newPosition.z = 0f;
+		transform.position = newPosition;
 	}
 
 	public virtual void Main ()

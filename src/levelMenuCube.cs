@@ -31,8 +31,6 @@ public class levelMenuCube : MonoBehaviour
 	/// </summary>
 	public virtual void Start ()
 	{
-		// This value is never used.
-		float startThisZ = transform.position.z;
 		level = PlayerPrefs.GetInt("currentLevel");
 		if (level >= levelIndex)
 		{
@@ -72,9 +70,8 @@ public class levelMenuCube : MonoBehaviour
 	public virtual System.Collections.IEnumerator OnMouseOver ()
 	{
 		// If the player is allowed to select this cube
-		bool EndVal = true;
 		// Locked cubes never set mouseOver, so they get no hover material and ignore clicks.
-		if (cubeSelectable == EndVal)
+		if (cubeSelectable)
 		{
 			// Tell the cube that the mouse is hovering over it
 			mouseOver = true;
