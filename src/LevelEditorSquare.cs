@@ -137,7 +137,7 @@ public class LevelEditorSquare : MonoBehaviour
 		}
 		// With type 0 the first check has already queued the same block for destruction, so this
 		// only repeats it.
-		if (((currentBlockType == 0) && (transform.Find("Block"))))
+		if (currentBlockType == 0 && transform.Find("Block"))
 		{
 			Destroy(transform.Find("Block").gameObject);
 		}

@@ -38,7 +38,7 @@ public class PlayerPrefsHandler : MonoBehaviour
 		DontDestroyOnLoad(transform.gameObject);
 		// The gameObject name is passed to the page script, and the callback is sent back to an
 		// object with that name, so renaming this object breaks the callback.
-		Application.ExternalEval((("if(typeof(kongregateUnitySupport) != 'undefined'){kongregateUnitySupport.initAPI('" + gameObject.name) + "', 'OnKongregateAPILoaded');};"));
+		Application.ExternalEval("if(typeof(kongregateUnitySupport) != 'undefined'){kongregateUnitySupport.initAPI('" + gameObject.name + "', 'OnKongregateAPILoaded');};");
 	}
 
 	public virtual void Start ()
@@ -66,7 +66,7 @@ public class PlayerPrefsHandler : MonoBehaviour
 		// Create a temp storage location for the user info received from Kong
 		// The user info is expected as "id|name|token"; fewer than three parts make one of the
 		// lookups below fail.
-		object info = UnityRuntimeServices.Invoke(userInfoString, "Split", new object[] {char.Parse("|")}, typeof(MonoBehaviour));
+		object info = UnityRuntimeServices.Invoke(userInfoString, "Split", new object[] {'|'}, typeof(MonoBehaviour));
 		userId = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] {RuntimeServices.GetSlice(info, string.Empty, new object[] {0})}, typeof(MonoBehaviour)));
 		object usernameValue = RuntimeServices.GetSlice(info, string.Empty, new object[] {1});
 		if (!(usernameValue is string))
