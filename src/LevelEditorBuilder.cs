@@ -42,11 +42,11 @@ public class LevelEditorBuilder : MonoBehaviour
 	{
 		finishedScanning = false;
 		GameObject.Find("LevelEditorGUIHandler").SendMessage("SplitString");
-		var levelStringSplitObject = GameObject.Find("LevelEditorGUIHandler").GetComponent("LevelEditorGUIHandler");
-		levelArray = (string[])UnityScript.Lang.UnityRuntimeServices.GetProperty(levelStringSplitObject, "levelStringSplit");
+		var guiHandler = GameObject.Find("LevelEditorGUIHandler").GetComponent("LevelEditorGUIHandler");
+		levelArray = (string[])UnityScript.Lang.UnityRuntimeServices.GetProperty(guiHandler, "levelStringSplit");
 		// A shorter text is padded with nulls, which leave the rest of the grid as it is.
 		System.Array.Resize(ref levelArray, 1836);
-		// The camera keeps its place now, so the StopScan at the end of the build puts it back there.
+		// The camera keeps its place, so the StopScan at the end of the build puts it back there.
 		Camera.main.SendMessage("StartScan");
 		// Resetting the counters makes each build start at column 0, row 0.
 		I = 0;

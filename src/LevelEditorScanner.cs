@@ -51,8 +51,8 @@ public class LevelEditorScanner : MonoBehaviour
 					{
 						finishedScanning = true;
 						Camera.main.SendMessage("StopScan");
-						var levelStringSplitObject = GameObject.Find("LevelEditorGUIHandler").GetComponent("LevelEditorGUIHandler");
-						Boo.Lang.Runtime.RuntimeServices.SetProperty(levelStringSplitObject, "levelString", levelString);
+						var guiHandler = GameObject.Find("LevelEditorGUIHandler").GetComponent("LevelEditorGUIHandler");
+						Boo.Lang.Runtime.RuntimeServices.SetProperty(guiHandler, "levelString", levelString);
 						GameObject.Find("LevelEditorGUIHandler").SendMessage("SplitString");
 						Destroy(transform.gameObject);	
 					}

@@ -147,16 +147,16 @@ public class LevelEditorSquare : MonoBehaviour
 	/// This method instantiates a new block that is a child of the level edit square. Level editor squares are arranged
 	/// in an N x N grid so that the user of the level editor can place whatever object they want in the desired square
 	/// </summary>
-	public virtual void InstantiateNewBlock (Transform NewBlock)
+	public virtual void InstantiateNewBlock (Transform blockGhost)
 	{
 		// Create the new block at this square's position
-		Transform newBlockMod = (Transform) Instantiate(NewBlock, transform.position, Quaternion.identity);
+		Transform newBlock = (Transform) Instantiate(blockGhost, transform.position, Quaternion.identity);
 
 		// Make it a child of this square
-		newBlockMod.transform.parent = transform;
+		newBlock.transform.parent = transform;
 
 		// Give it a specific name to make it easy to work with later
-		newBlockMod.transform.name = "Block";
+		newBlock.transform.name = "Block";
 	}
 
 	/// <summary>
