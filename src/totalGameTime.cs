@@ -2,9 +2,6 @@
 public class totalGameTime : UnityEngine.MonoBehaviour {
 	public float number;
 
-	public totalGameTime() {
-	}
-
 	public virtual void Start () 
 	{
 		// Level 25's saved time is used as proof the game was finished; without it the total is
